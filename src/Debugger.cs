@@ -7,6 +7,7 @@ namespace UnityEngine.GameFramework {
     public static class Debugger {
         public static bool isDebugLog = true;
 
+        [ThreadStatic]
         public static bool isDebugLogAsync = false;
 
         /// <summary>
@@ -62,8 +63,7 @@ namespace UnityEngine.GameFramework {
 
         public static void LogAsync(string str) {
             if (isDebugLog) {
-                // The flag is a shared static toggled around the call, so a main-thread log
-                // running at the same moment also loses its frame number, and vice versa.
+                // The flag is per thread, so only this thread's line leaves out the frame number.
                 isDebugLogAsync = true;
                 Debug.Log(GetLogFormat(str));
                 isDebugLogAsync = false;

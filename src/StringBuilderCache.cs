@@ -13,11 +13,12 @@ namespace UnityEngine.GameFramework {
         private const int MAX_BUILDER_SIZE = 512;
 
         // StringBuilder cache
+        [System.ThreadStatic]
         private static StringBuilder _cache = new StringBuilder();
 
         /// <summary>
-        /// A single shared instance with no locking; two callers holding it at the same time would
-        /// write into the same buffer.
+        /// One cached instance per thread, so callers on different threads never write into the
+        /// same buffer.
         /// </summary>
         public static StringBuilder Acquire(int capacity = 256) {
             StringBuilder sb = _cache;

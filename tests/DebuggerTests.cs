@@ -123,5 +123,25 @@ namespace GameFramework.Tests {
             }
             Assert.Matches("^\\[Warning\\] <color=red>" + TIME + "-235: hot</color>\n$", output);
         }
+
+        [Fact]
+        public void WorkerBuilderAndFlagDoNotReachTheGameThread() {
+            System.Text.StringBuilder held = null;
+            OnWorker(() => {
+                StringBuilderCache.Release(StringBuilderCache.Acquire());
+                held = StringBuilderCache.Acquire();
+                held.Append("worker text");
+                Debugger.isDebugLogAsync = true;
+            });
+            string output;
+            try {
+                output = Capture(() => Debugger.Log("main"));
+            }
+            finally {
+                Debugger.isDebugLogAsync = false;
+            }
+            Assert.Matches("^" + TIME + "-235: main\n$", output);
+            Assert.Equal("worker text", held.ToString());
+        }
     }
 }
