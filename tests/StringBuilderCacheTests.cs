@@ -16,7 +16,7 @@ namespace GameFramework.Tests {
 
         [Fact]
         public void TooSmallOrOversizedBuildersAreNotHandedOut() {
-            StringBuilder small = StringBuilderCache.Acquire(100);
+            StringBuilder small = new StringBuilder(100);
             StringBuilderCache.Release(small);
             StringBuilder larger = StringBuilderCache.Acquire(400);
             Assert.NotSame(small, larger);
