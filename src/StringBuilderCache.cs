@@ -17,13 +17,14 @@ namespace UnityEngine.GameFramework {
         private static StringBuilder _cache = new StringBuilder();
 
         /// <summary>
-        /// One cached instance per thread, so callers on different threads never write into the
-        /// same buffer.
+        /// One cached instance per thread, taken out of the cache while lent, so no two callers
+        /// write into the same buffer.
         /// </summary>
         public static StringBuilder Acquire(int capacity = 256) {
             StringBuilder sb = _cache;
             // Reuse the cached instance if it is large enough
             if (sb != null && sb.Capacity >= capacity) {
+                _cache = null;
                 sb.Length = 0;
                 return sb;
             }

@@ -12,6 +12,11 @@ namespace GameFramework.Tests {
             StringBuilder again = StringBuilderCache.Acquire(300);
             Assert.Same(sb, again);
             Assert.Equal(0, again.Length);
+
+            // A builder still held is not handed out again, not even to Debugger's own lines.
+            again.Append("held");
+            DebuggerTests.Capture(() => Debugger.Log("line"));
+            Assert.Equal("held", again.ToString());
         }
 
         [Fact]
