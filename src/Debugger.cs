@@ -57,8 +57,7 @@ namespace UnityEngine.GameFramework {
             if (color != string.Empty || Internal) {
                 sb.Append("</color>");
             }
-            str = StringBuilderCache.GetStringAndRelease(sb);
-            return str;
+            return StringBuilderCache.GetStringAndRelease(sb);
         }
 
         public static void LogAsync(string str) {
